@@ -9,13 +9,13 @@ public class Adunion4Unity
 {
 
 	private static Adunion4Unity mInstance;
-	private readonly string AdndroidAdPackageName = "com.sdkUnityAccept.UnityApiNovAccept";
+	private readonly string AndroidAdClassName = "com.sdkUnityAccept.UnityApiNovAccept";
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private readonly string AndroidPayClassName = "pay.unity.UnityPayNovAccept";
 
 	private AndroidJavaClass mAndroidAdClass;
 	private AndroidJavaClass mAndroidPayClass;
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mMaskView;
 	AndroidJavaObject mActivity;
 	AndroidJavaObject mWindow;
 
@@ -45,7 +45,7 @@ public class Adunion4Unity
 	private void Init()
 	{	
 		if(mAndroidAdClass == null)
-			mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 		if (mAndroidPayClass == null)
 			mAndroidPayClass = new AndroidJavaClass(AndroidPayClassName);
 
@@ -141,14 +141,14 @@ public class Adunion4Unity
 	}
 
 	void ShowMask(){
-		if(mAdnroidGameObj == null )mAdnroidGameObj = new  AndroidJavaObject("com.lt.simpleimage.SimpleView",mActivity);
-		if (mAdnroidGameObj != null) 			
-			mAdnroidGameObj.Call ("Show", mWindow);
+		if(mMaskView == null )mMaskView = new  AndroidJavaObject("com.lt.simpleimage.SimpleView",mActivity);
+		if (mMaskView != null) 			
+			mMaskView.Call ("Show", mWindow);
 	}
 	void HideMask() {			
-		if(mAdnroidGameObj == null )mAdnroidGameObj = new  AndroidJavaObject("com.lt.simpleimage.SimpleView",mActivity);
-		if (mAdnroidGameObj != null)
-			mAdnroidGameObj.Call ("Hide", mWindow);
+		if(mMaskView == null )mMaskView = new  AndroidJavaObject("com.lt.simpleimage.SimpleView",mActivity);
+		if (mMaskView != null)
+			mMaskView.Call ("Hide", mWindow);
 	}
 
 	public void CloseMaskLogo()
