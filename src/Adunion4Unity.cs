@@ -1,7 +1,5 @@
 using System;
-using System.Security.Cryptography;
 using System.Collections.Generic;
-using System.Collections;
 
 using UnityEngine;
 
@@ -185,7 +183,7 @@ public class Adunion4Unity
 	public bool IsSubscriptionPay(string name)
 	{
 
-		if (name == ("com.zalnoro.sniper3d.weeklysubscription5") || name == ("com.zalnoro.sniper3d.monthlysubscription5") || name == ("com.zalnoro.sniper3d.yearlysubscription5") ){
+		if (name == "com.zalnoro.sniper3d.weeklysubscription5" || name == "com.zalnoro.sniper3d.monthlysubscription5" || name == "com.zalnoro.sniper3d.yearlysubscription5" ){
 			return true;
 		}
 		return false;
@@ -316,9 +314,9 @@ public class Adunion4Unity
 			{
 				var mouseX = Input.GetTouch(0).position.x;
 				var mouseY = Input.GetTouch(0).position.y;
-				bool tmp = mAndroidAdClass.CallStatic<bool>("checkVideoIconClick",mouseX,mouseY);
-				Debug.Log("+++ CheckInVideoIconArea : x: " + mouseX + " y: " + mouseY + "flag: " + tmp);
-				return tmp;
+				bool clicked = mAndroidAdClass.CallStatic<bool>("checkVideoIconClick",mouseX,mouseY);
+				Debug.Log("+++ CheckInVideoIconArea : x: " + mouseX + " y: " + mouseY + "flag: " + clicked);
+				return clicked;
 			}
 
 		}
