@@ -128,8 +128,7 @@ public class AdVedioCallBack : MonoBehaviour
 	}
 
 	public void upgradeVideoCallback(bool fake){
-		long b = 2500;
-		App.User.SoftCurrency += b;
+		App.User.SoftCurrency += 2500;
 		App.SaveGame ();
 	}
 
