@@ -28,31 +28,31 @@ public class AdPayCallback : MonoBehaviour
 		Debug.Log("+++AdPayCallback handleResult: " + result);
 		if (!string.IsNullOrEmpty(result))
 		{
-			string[] tmpStrings = result.Split(',');
-			if (tmpStrings[0].Equals("1"))
+			string[] fields = result.Split(',');
+			if (fields[0].Equals("1"))
 			{
-				Debug.Log("+++AdPayCallback payid : " + tmpStrings[1]);
-				Debug.Log("+++AdPayCallback payStr : " + tmpStrings[2]);
+				Debug.Log("+++AdPayCallback payid : " + fields[1]);
+				Debug.Log("+++AdPayCallback payStr : " + fields[2]);
 				if (callback != null)
 				{
 					callback(true);
 					callback = null;
 				}
-				if (Adunion4Unity.Instance.IsSubscriptionPay(tmpStrings[2]))
+				if (Adunion4Unity.Instance.IsSubscriptionPay(fields[2]))
 				{
 					if (callback2 != null)
 					{
 						DateTime currDate = DateTime.UtcNow;
 						DateTime date = currDate;
-						if(tmpStrings[2] == "com.zalnoro.sniper3d.weeklysubscription5"){
+						if(fields[2] == "com.zalnoro.sniper3d.weeklysubscription5"){
 							date = currDate.AddDays(7);
-						}else if(tmpStrings[2] == "com.zalnoro.sniper3d.monthlysubscription5"){
+						}else if(fields[2] == "com.zalnoro.sniper3d.monthlysubscription5"){
 							date = currDate.AddMonths(1);
-						}else if(tmpStrings[2] == "com.zalnoro.sniper3d.yearlysubscription5"){
+						}else if(fields[2] == "com.zalnoro.sniper3d.yearlysubscription5"){
 							date = currDate.AddYears(1);
 						}
 						Debug.Log("+++ DateTime: " + date);
-						callback2(tmpStrings[2], date);
+						callback2(fields[2], date);
 					}
 				}
 				else
